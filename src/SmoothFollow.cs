@@ -1,0 +1,78 @@
+using System;
+using UnityEngine;
+
+// Follow a target position and rotation using linear interpolation.
+[Serializable]
+[AddComponentMenu("Camera-Control/Smooth Follow")]
+public class SmoothFollow : MonoBehaviour
+{
+  public Transform target;
+  public float distance = 10f;
+  public float height = 5f;
+  public float heightDamping = 2f;
+  public float rotationDamping = 3f;
+  public int wantedRotationAngle;
+  public int wantedHeight;
+  public float currentRotationAngle;
+  public float currentHeight;
+  [HideInInspector]
+  public static int vehicle_index;
+  public Transform[] mVehicles;
+
+  public virtual void Start()
+  {
+    selectVehicle();
+  }
+
+  /// <summary>
+  /// Shows only the vehicle at vehicle_index and makes it the target; mVehicles needs at least five
+  /// entries.
+  /// </summary>
+  public virtual void selectVehicle()
+  {
+    for (int index = 0; index < 5; index++)
+    {
+      if (vehicle_index == index)
+      {
+        mVehicles[index].gameObject.SetActive(true);
+        ((PlayerCar_Script)(mVehicles[index].gameObject.transform.GetComponent(typeof(PlayerCar_Script)) as PlayerCar_Script)).enabled = true;
+        target = mVehicles[index];
+      }
+      else
+      {
+        mVehicles[index].gameObject.SetActive(false);
+      }
+    }
+  }
+  //update camera position etc
+  public virtual void LateUpdate()
+  {
+    // With no target the camera stays where it is.
+    if (!((bool)target))
+      return;
+    //rotational angle of x axis
+    wantedRotationAngle = ((int)((target.eulerAngles).y));
+    wantedHeight = (int)(target.position.y + height);
+
+    currentRotationAngle = ((transform.eulerAngles).y);
+    currentHeight = ((transform.position).y);
+
+    // Damp the rotation around the y-axis
+    currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, (float)wantedRotationAngle, rotationDamping * Time.deltaTime);
+
+    // Damp the height
+    currentHeight = Mathf.Lerp(currentHeight, (float)wantedHeight, heightDamping * Time.deltaTime);
+    // Set the rotation and position of the camera
+    Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
+    //set to zero position
+    transform.position = target.position;
+    //set distance from target
+    transform.position = transform.position - ((currentRotation * Vector3.forward) * distance);
+    float y = currentHeight;
+    Vector3 v = transform.position;
+    float newY;
+    v.y = (float)(newY = y);
+    transform.position = v;
+    transform.LookAt(target);
+  }
+}

@@ -77,8 +77,10 @@ public class Player : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		// This is only used for the steering limits: three times the speed in units per second.
+		// Three times the speed in units per second: the steering limits and the speed meter use it.
 		CurSpeed = this.rigidbody.velocity.magnitude * 3;
+		GameConstants.PlayerCarSpeed = CurSpeed;
+		GameConstants.DistanceCovered = (int)transform.position.z;
 		// Drag grows with speed, limiting top speed. At 50 units per second it is 0.2.
 		rigidbody.drag = this.rigidbody.velocity.magnitude / 250;
 		

@@ -99,7 +99,7 @@ public class Player : MonoBehaviour
 			audio.pitch = 2.0f; 
 		
 		//Setting rotation based on SteerAngle
-		float tiltAngle = Mathf.LerpAngle (transform.rotation.eulerAngles.z , -BackWheel.steerAngle*2 , 5 * Time.deltaTime) ;
+		float tiltAngle = Mathf.LerpAngle (transform.rotation.eulerAngles.z , -FrontWheel.steerAngle*2 , 5 * Time.deltaTime) ;
 		// The body leans opposite to the wheel angle, twice as far, easing toward it at a rate of
 		// 5 per second.
 		var rotation = transform.rotation;

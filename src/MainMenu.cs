@@ -69,10 +69,11 @@ public class MainMenu : MonoBehaviour
 		Time.timeScale = (float)1;
 		this.w = Screen.width;
 		this.h = Screen.height;
-		// Cleared on the first menu visit so that only the first Start sees it set.
+		// Cleared on the first menu visit, so only the first Start loads the display ad.
 		if (MainMenu.isMenuAds)
 		{
 			MainMenu.isMenuAds = false;
+			this.loadDisplayAd();
 		}
 		this.mPlayStyle.normal.background = Resources.Load<Texture2D>("play-btn-normal");
 		this.mPlayStyle.hover.background = Resources.Load<Texture2D>("play-btn-hover");

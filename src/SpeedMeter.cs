@@ -92,10 +92,10 @@ public class SpeedMeter : MonoBehaviour
 		this.MainMenuStyle.normal.background = (Texture2D)Resources.Load("MainMenuButton");
 		this.PauseMenuRect = new Rect((float)0, (float)0, 0.4f * (float)Screen.width, 0.6f * (float)Screen.height);
 		this.groupRect = new Rect((float)0, (float)0, 0.7f * (float)Screen.width, 0.7f * (float)Screen.height);
-		// All three pause buttons share one rect at the menu origin, so they overlap.
+		// The pause buttons stand one under another from the menu origin.
 		this.ResumeButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y, (float)70, (float)40);
-		this.RestartButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y, (float)70, (float)40);
-		this.MainMenuButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y, (float)70, (float)40);
+		this.RestartButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y + (float)50, (float)70, (float)40);
+		this.MainMenuButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y + (float)100, (float)70, (float)40);
 	}
 
 	public virtual void OnGUI()
@@ -139,16 +139,19 @@ public class SpeedMeter : MonoBehaviour
 	public virtual void showGUI()
 	{
 		GUI.BeginGroup(this.groupRect);
-		// The background is a button so it takes clicks inside the panel.
-		GUI.Button(this.PauseMenuRect, string.Empty, this.PauseMenuBgStyle);
+		GUI.Box(this.PauseMenuRect, string.Empty, this.PauseMenuBgStyle);
 		if (GUI.Button(this.ResumeButtonPosRect, string.Empty, this.ResumeStyle))
 		{
+			this.isPause = false;
+			Time.timeScale = (float)1;
 		}
 		if (GUI.Button(this.RestartButtonPosRect, string.Empty, this.RestartStyle))
 		{
+			Application.LoadLevel(Application.loadedLevelName);
 		}
 		if (GUI.Button(this.MainMenuButtonPosRect, string.Empty, this.MainMenuStyle))
 		{
+			Application.LoadLevel("main-menu");
 		}
 		GUI.EndGroup();
 	}

@@ -147,6 +147,8 @@ public class SpeedMeter : MonoBehaviour
 		}
 		if (GUI.Button(this.RestartButtonPosRect, string.Empty, this.RestartStyle))
 		{
+			// Nothing in the endless scene resets the time scale, so the restart would stay frozen.
+			Time.timeScale = (float)1;
 			Application.LoadLevel(Application.loadedLevelName);
 		}
 		if (GUI.Button(this.MainMenuButtonPosRect, string.Empty, this.MainMenuStyle))

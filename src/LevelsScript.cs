@@ -145,7 +145,7 @@ public class LevelsScript : MonoBehaviour
 			this.level_loading = 2;
 			this.isLoading = true;
 		}
-		// Levels 2 and 3 both unlock at a saved value of 3.
+		// Level N opens at saved progress N + 1 and loads scene N + 1; level 2 opens at 3.
 		if (LevelsScript.highest_level_achieved < 3)
 		{
 			GUI.Box(new Rect((float)this.w * 0.42f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel2Style);
@@ -164,7 +164,7 @@ public class LevelsScript : MonoBehaviour
 				this.isLoading = true;
 			}
 		}
-		if (LevelsScript.highest_level_achieved < 3)
+		if (LevelsScript.highest_level_achieved < 4)
 		{
 			GUI.Box(new Rect((float)this.w * 0.65f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel3Style);
 			GUI.Box(new Rect((float)this.w * 0.74f, (float)this.h * 0.36f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
@@ -175,15 +175,13 @@ public class LevelsScript : MonoBehaviour
 			{
 				this.mAudioSource.PlayOneShot(this.mAudioClip, 1f);
 			}
-			// Level 3 shows as unlocked at 3 but only loads once the saved value is at least 4, so
-			// a click at 3 only plays the sound.
 			if (LevelsScript.highest_level_achieved >= 4)
 			{
 				this.level_loading = 4;
 				this.isLoading = true;
 			}
 		}
-		// Levels 4 and 5 unlock together at 5.
+		// Level 4 opens at 5.
 		if (LevelsScript.highest_level_achieved < 5)
 		{
 			GUI.Box(new Rect((float)this.w * 0.19f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel4Style);
@@ -201,7 +199,7 @@ public class LevelsScript : MonoBehaviour
 				this.isLoading = true;
 			}
 		}
-		if (LevelsScript.highest_level_achieved < 5)
+		if (LevelsScript.highest_level_achieved < 6)
 		{
 			GUI.Box(new Rect((float)this.w * 0.42f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel5Style);
 			GUI.Box(new Rect((float)this.w * 0.51f, (float)this.h * 0.54f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
@@ -212,7 +210,6 @@ public class LevelsScript : MonoBehaviour
 			{
 				this.mAudioSource.PlayOneShot(this.mAudioClip, 1f);
 			}
-			// Level 5 loads only from 6 even though it shows as unlocked at 5.
 			if (LevelsScript.highest_level_achieved >= 6)
 			{
 				this.level_loading = 6;
@@ -237,7 +234,7 @@ public class LevelsScript : MonoBehaviour
 				this.isLoading = true;
 			}
 		}
-		// Levels 7 and 8 unlock at 8; both buttons load scene index 8.
+		// Level 7 opens at 8.
 		if (LevelsScript.highest_level_achieved < 8)
 		{
 			GUI.Box(new Rect((float)this.w * 0.19f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel7Style);
@@ -255,7 +252,7 @@ public class LevelsScript : MonoBehaviour
 				this.isLoading = true;
 			}
 		}
-		if (LevelsScript.highest_level_achieved < 8)
+		if (LevelsScript.highest_level_achieved < 9)
 		{
 			GUI.Box(new Rect((float)this.w * 0.42f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel8Style);
 			// This lock is a Button, so it takes the click even though it does nothing.
@@ -267,14 +264,14 @@ public class LevelsScript : MonoBehaviour
 			{
 				this.mAudioSource.PlayOneShot(this.mAudioClip, 1f);
 			}
-			if (LevelsScript.highest_level_achieved >= 8)
+			if (LevelsScript.highest_level_achieved >= 9)
 			{
-				this.level_loading = 8;
+				this.level_loading = 9;
 				this.isLoading = true;
 			}
 		}
-		// Level 9 unlocks at 9 and loads scene index 9.
-		if (LevelsScript.highest_level_achieved < 9)
+		// Level 9 opens at 10 and loads scene index 10.
+		if (LevelsScript.highest_level_achieved < 10)
 		{
 			GUI.Box(new Rect((float)this.w * 0.65f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel9Style);
 			GUI.Button(new Rect((float)this.w * 0.74f, (float)this.h * 0.74f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
@@ -285,9 +282,9 @@ public class LevelsScript : MonoBehaviour
 			{
 				this.mAudioSource.PlayOneShot(this.mAudioClip, 1f);
 			}
-			if (LevelsScript.highest_level_achieved >= 9)
+			if (LevelsScript.highest_level_achieved >= 10)
 			{
-				this.level_loading = 9;
+				this.level_loading = 10;
 				this.isLoading = true;
 			}
 		}

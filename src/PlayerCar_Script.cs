@@ -404,16 +404,16 @@ public class PlayerCar_Script : MonoBehaviour
   }
 
   /// <summary>
-  /// Raises the stored highest level by one, capped at 6. It adds one on each call, not the level
-  /// just finished, and a missing key reads as 0.
+  /// Raises the stored highest level to the finished level's next scene index, capped at 6; a
+  /// higher stored value is kept, and a missing key reads as 0.
   /// </summary>
   public virtual void UpdatetHightestLevelAchived()
   {
     highest_level_achieved = PlayerPrefs.GetInt("HighestLevelAchieved");
 
-    if (highest_level_achieved < 6)
+    if (highest_level_achieved < Math.Min(mCurrentLevel + 1, 6))
     {
-      PlayerPrefs.SetInt("HighestLevelAchieved", highest_level_achieved + 1);
+      PlayerPrefs.SetInt("HighestLevelAchieved", Math.Min(mCurrentLevel + 1, 6));
     }
 
     highest_level_achieved = PlayerPrefs.GetInt("HighestLevelAchieved");

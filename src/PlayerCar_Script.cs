@@ -521,9 +521,9 @@ public class PlayerCar_Script : MonoBehaviour
       ParkTimer();
 
       if (ForwardButtonPressed)
-        GUI.DrawTexture(btnForwardRect, ForwardButtonNormalText);
-      else
         GUI.DrawTexture(btnForwardRect, ForwardButtonActiveText);
+      else
+        GUI.DrawTexture(btnForwardRect, ForwardButtonNormalText);
 
       if (isParkingGear)
         GUI.DrawTexture(tglbtnParkingRect, ParkingToggleBtn);

@@ -118,7 +118,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method found by name, as Unity does; returns whether there was one.</summary>
-		public static bool Call(Component target, string name, params object[] args)
+		internal static bool Call(Component target, string name, params object[] args)
 		{
 			var key = (target.GetType(), name);
 			if (!methods.TryGetValue(key, out MethodInfo method))
@@ -150,7 +150,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = 57.29578f;
-		public const float Deg2Rad = 0.01745329f;
 
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Floor(float f) => (float)Math.Floor(f);

@@ -63,6 +63,16 @@ public abstract class GameTest
 		Play(FormattableString.Invariant($"touch {finger} {at.x + dx} {Screen.height - at.y - dy}"), "frames 2");
 	}
 
+	protected static void BackAndEscapeOpenMainMenu(string scene)
+	{
+		Open(scene);
+		Click("back-btn-normal");
+		Assert.Equal("main-menu", Scene);
+		Open(scene);
+		Play("key Escape", "frames");
+		Assert.Equal("main-menu", Scene);
+	}
+
 	protected static int Logged(string line) => Engine.Log.Count(l => l == line);
 
 	protected static string Scene => Application.loadedLevelName;

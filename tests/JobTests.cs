@@ -68,12 +68,7 @@ public class JobTests : GameTest
 		Click("level2-button-normal");
 		Assert.True(IsDrawn("loading_1"));
 		Assert.Equal("level2", Scene);
-		Open("levels");
-		Click("back-btn-normal");
-		Assert.Equal("main-menu", Scene);
-		Open("levels");
-		Play("key Escape", "frames");
-		Assert.Equal("main-menu", Scene);
+		BackAndEscapeOpenMainMenu("levels");
 	}
 
 	[Fact]
@@ -86,19 +81,16 @@ public class JobTests : GameTest
 			Click("next-btn-normal");
 		Assert.Equal(4, Vehicle_Selection.vehicle_index);
 		Assert.Equal(new[] { "vehicle4" }, Engine.Objects.Where(o => o.name.StartsWith("vehicle") && o.activeSelf).Select(o => o.name));
-		Vector3 camera = Find("Main Camera").transform.position;
+		Transform camera = Find("Main Camera").transform;
+		Vector3 start = camera.position;
 		Play("frames 10");
-		Assert.NotEqual(camera, Find("Main Camera").transform.position);
-		Assert.True(Vector3.Dot(Find("Main Camera").transform.forward, -Find("Main Camera").transform.position) > 0.99f * Find("Main Camera").transform.position.magnitude);
+		Assert.NotEqual(start, camera.position);
+		// Still facing the vehicle at the origin.
+		Assert.True(Vector3.Dot(camera.forward, -camera.position) > 0.99f * camera.position.magnitude);
 		Click("select-normal");
 		Assert.Equal(4, SmoothFollow.vehicle_index);
 		Assert.Equal("levels", Scene);
-		Open("vehicles");
-		Click("back-btn-normal");
-		Assert.Equal("main-menu", Scene);
-		Open("vehicles");
-		Play("key Escape", "frames");
-		Assert.Equal("main-menu", Scene);
+		BackAndEscapeOpenMainMenu("vehicles");
 	}
 
 	[Fact]

@@ -117,15 +117,14 @@ namespace UnityEngine
 				LoadNow(pendingLoad);
 		}
 
-		/// <summary>Calls a method found by name, as Unity does; returns whether there was one.</summary>
-		internal static bool Call(Component target, string name, params object[] args)
+		/// <summary>Calls a method found by name, as Unity does, where the target has one.</summary>
+		internal static void Call(Component target, string name, params object[] args)
 		{
 			var key = (target.GetType(), name);
 			if (!methods.TryGetValue(key, out MethodInfo method))
 				methods[key] = method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
 					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
 			method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
-			return method != null;
 		}
 	}
 

@@ -400,6 +400,8 @@ public class PlayerCar_Script : MonoBehaviour
       IS_Level_Completed = false;
       IsCrashed = false;
       IsPaused = !IsPaused;
+      // Open dialogs set the time scale as they draw; one closed here would leave it at 0.
+      Time.timeScale = 1;
     }
   }
 

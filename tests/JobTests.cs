@@ -214,6 +214,9 @@ public class JobTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Play("key Escape", "frames");
 		Assert.Equal(2, Logged("ad: interstitial shown"));
+		Play("key Escape", "frames");
+		Assert.Equal(1f, Time.timeScale);
+		Click("pause-btn-normal");
 		Click("restart-btn-normal");
 		Assert.Equal("level1", Scene);
 		Click("pause-btn-normal");

@@ -126,6 +126,8 @@ public class TouchTracker
 				PlayerCar_Script.isParkingGear = true;
 				moveForward=true;
 				moveBackward = false;
+				if(!MainMenu.Is_sound_mute)
+				mAudioSource.Stop();
 			}
 		}
 		//brake button control

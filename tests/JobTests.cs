@@ -124,7 +124,9 @@ public class JobTests : GameTest
 		Touch(3, "race-off");
 		Assert.True(Car.FrontLeftWheel.motorTorque < 0f);
 		Assert.Equal(1, Logged("sound: revurse playing"));
-		Play("release 3", "frames");
+		Touch(5, "reverse");
+		Play("release 3", "release 5", "frames");
+		Assert.Equal(1, Logged("sound: revurse stopped"));
 		Touch(4, "brakes-off");
 		Assert.Equal(100f, Car.FrontRightWheel.brakeTorque);
 	}

@@ -150,7 +150,7 @@ public class Player : MonoBehaviour
 			
 			for(int i=0; i<GearRatio.Length ; i++)
 			{
-				if(BackWheel.rpm * GearRatio[i] < MaxEngineRPM)
+				if(BackWheel.rpm/2 * GearRatio[i] < MaxEngineRPM)
 				{
 					AppropriateGear = i;
 					break;
@@ -167,7 +167,7 @@ public class Player : MonoBehaviour
 			
 			for(int j = GearRatio.Length -1 ; j >=0 ; j--)
 			{
-				if(BackWheel.rpm * GearRatio[j] > MinEngineRPM)
+				if(BackWheel.rpm/2 * GearRatio[j] > MinEngineRPM)
 				{
 					AppropriateGear = j;
 					break;

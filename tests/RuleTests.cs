@@ -36,10 +36,11 @@ public class RuleTests : GameTest
 	{
 		Open("endless");
 		Player player = Get<Player>("Player");
+		// Engine rpm is half the back wheel's rpm times the ratio; each shift lands between 1000 and 3000.
 		Play("push Player 0 0 110", "frames");
-		Assert.Equal(3, player.CurrentGear);
+		Assert.Equal(1, player.CurrentGear);
 		Play("push Player 0 0 40", "frames");
-		Assert.Equal(2, player.CurrentGear);
+		Assert.Equal(0, player.CurrentGear);
 	}
 
 	[Theory]

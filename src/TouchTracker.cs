@@ -120,7 +120,7 @@ public class TouchTracker
 			{
 
 				PlayerCar_Script.simplevaue = -1;
-				if(!MainMenu.Is_sound_mute)
+				if(!MainMenu.Is_sound_mute && !mAudioSource.isPlaying)
 				mAudioSource.Play();
 			}else{
 				PlayerCar_Script.isParkingGear = true;

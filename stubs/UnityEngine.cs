@@ -515,10 +515,10 @@ namespace UnityEngine
 			Engine.Write("sound: " + clip?.name);
 		}
 
+		// Starts the clip from its beginning, also when it is already playing.
 		public void Play()
 		{
-			if (!isPlaying)
-				Engine.Write("sound: " + clip?.name + " playing");
+			Engine.Write("sound: " + clip?.name + " playing");
 			isPlaying = true;
 		}
 

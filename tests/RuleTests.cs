@@ -9,6 +9,7 @@ public class RuleTests : GameTest
 	[InlineData(0, 1)]
 	[InlineData(3, 2)]
 	[InlineData(4, 3)]
+	[InlineData(5, 4)]
 	[InlineData(6, 5)]
 	public void LevelsOpenAtProgressOneAboveThem(int progress, int highestOpen)
 	{

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -101,7 +100,7 @@ public class SpeedMeter : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// The score shown is the distance covered.
-		GUI.Label(this.ScorePosRect, RuntimeServices.op_Addition("Score: ", GameConstants.DistanceCovered));
+		GUI.Label(this.ScorePosRect, "Score: " + GameConstants.DistanceCovered);
 		GUI.DrawTexture(this.SpeedMeterPosRect, this.at);
 		GUI.DrawTexture(this.LifeBarBgPosRect, this.LifeBarBg);
 		GUI.DrawTexture(this.PauseButtonPosRect, this.PauseButton);

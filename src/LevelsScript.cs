@@ -100,7 +100,7 @@ public class LevelsScript : MonoBehaviour
 		// Progress must be read before the first OnGUI frame to decide which levels are locked.
 		this.getHightestLevel();
 		this.mAudioClip = Resources.Load("menu_click") as AudioClip;
-		this.mAudioSource = (AudioSource)((Component)this.transform).GetComponent<AudioSource>();
+		this.mAudioSource = this.transform.GetComponent<AudioSource>();
 		this.mAudioSource.clip = this.mAudioClip;
 	}
 
@@ -135,7 +135,7 @@ public class LevelsScript : MonoBehaviour
 	public virtual void LevelsWithLocks()
 	{
 		// Level 1 is always unlocked.
-		if (GUI.Button(new Rect((float)this.w * 0.19f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel1Style))
+		if (GUI.Button(new Rect(this.w * 0.19f, this.h * 0.27f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel1Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -148,11 +148,11 @@ public class LevelsScript : MonoBehaviour
 		// Level N opens at saved progress N + 1 and loads scene N + 1; level 2 opens at 3.
 		if (LevelsScript.highest_level_achieved < 3)
 		{
-			GUI.Box(new Rect((float)this.w * 0.42f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel2Style);
+			GUI.Box(new Rect(this.w * 0.42f, this.h * 0.27f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel2Style);
 			// This lock icon is sized by mLockWidth for both axes, unlike the others.
-			GUI.Box(new Rect((float)this.w * 0.51f, (float)this.h * 0.36f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockWidth), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.51f, this.h * 0.36f, this.w * this.mLockWidth, this.h * this.mLockWidth), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.42f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel2Style))
+		else if (GUI.Button(new Rect(this.w * 0.42f, this.h * 0.27f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel2Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -166,10 +166,10 @@ public class LevelsScript : MonoBehaviour
 		}
 		if (LevelsScript.highest_level_achieved < 4)
 		{
-			GUI.Box(new Rect((float)this.w * 0.65f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel3Style);
-			GUI.Box(new Rect((float)this.w * 0.74f, (float)this.h * 0.36f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.65f, this.h * 0.27f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel3Style);
+			GUI.Box(new Rect(this.w * 0.74f, this.h * 0.36f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.65f, (float)this.h * 0.27f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel3Style))
+		else if (GUI.Button(new Rect(this.w * 0.65f, this.h * 0.27f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel3Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -184,10 +184,10 @@ public class LevelsScript : MonoBehaviour
 		// Level 4 opens at 5.
 		if (LevelsScript.highest_level_achieved < 5)
 		{
-			GUI.Box(new Rect((float)this.w * 0.19f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel4Style);
-			GUI.Box(new Rect((float)this.w * 0.28f, (float)this.h * 0.54f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.19f, this.h * 0.46f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel4Style);
+			GUI.Box(new Rect(this.w * 0.28f, this.h * 0.54f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.19f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel4Style))
+		else if (GUI.Button(new Rect(this.w * 0.19f, this.h * 0.46f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel4Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -201,10 +201,10 @@ public class LevelsScript : MonoBehaviour
 		}
 		if (LevelsScript.highest_level_achieved < 6)
 		{
-			GUI.Box(new Rect((float)this.w * 0.42f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel5Style);
-			GUI.Box(new Rect((float)this.w * 0.51f, (float)this.h * 0.54f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.42f, this.h * 0.46f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel5Style);
+			GUI.Box(new Rect(this.w * 0.51f, this.h * 0.54f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.42f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel5Style))
+		else if (GUI.Button(new Rect(this.w * 0.42f, this.h * 0.46f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel5Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -219,10 +219,10 @@ public class LevelsScript : MonoBehaviour
 		// Level 6 unlocks at 7.
 		if (LevelsScript.highest_level_achieved < 7)
 		{
-			GUI.Box(new Rect((float)this.w * 0.65f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel6Style);
-			GUI.Box(new Rect((float)this.w * 0.74f, (float)this.h * 0.54f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.65f, this.h * 0.46f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel6Style);
+			GUI.Box(new Rect(this.w * 0.74f, this.h * 0.54f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.65f, (float)this.h * 0.46f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel6Style))
+		else if (GUI.Button(new Rect(this.w * 0.65f, this.h * 0.46f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel6Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -237,10 +237,10 @@ public class LevelsScript : MonoBehaviour
 		// Level 7 opens at 8.
 		if (LevelsScript.highest_level_achieved < 8)
 		{
-			GUI.Box(new Rect((float)this.w * 0.19f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel7Style);
-			GUI.Box(new Rect((float)this.w * 0.28f, (float)this.h * 0.74f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.19f, this.h * 0.65f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel7Style);
+			GUI.Box(new Rect(this.w * 0.28f, this.h * 0.74f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.19f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel7Style))
+		else if (GUI.Button(new Rect(this.w * 0.19f, this.h * 0.65f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel7Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -254,11 +254,11 @@ public class LevelsScript : MonoBehaviour
 		}
 		if (LevelsScript.highest_level_achieved < 9)
 		{
-			GUI.Box(new Rect((float)this.w * 0.42f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel8Style);
+			GUI.Box(new Rect(this.w * 0.42f, this.h * 0.65f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel8Style);
 			// This lock is a Button, so it takes the click even though it does nothing.
-			GUI.Button(new Rect((float)this.w * 0.51f, (float)this.h * 0.74f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Button(new Rect(this.w * 0.51f, this.h * 0.74f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.42f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel8Style))
+		else if (GUI.Button(new Rect(this.w * 0.42f, this.h * 0.65f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel8Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -273,10 +273,10 @@ public class LevelsScript : MonoBehaviour
 		// Level 9 opens at 10 and loads scene index 10.
 		if (LevelsScript.highest_level_achieved < 10)
 		{
-			GUI.Box(new Rect((float)this.w * 0.65f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel9Style);
-			GUI.Button(new Rect((float)this.w * 0.74f, (float)this.h * 0.74f, (float)this.w * this.mLockWidth, (float)this.h * this.mLockHeight), string.Empty, this.mLockStyle);
+			GUI.Box(new Rect(this.w * 0.65f, this.h * 0.65f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel9Style);
+			GUI.Button(new Rect(this.w * 0.74f, this.h * 0.74f, this.w * this.mLockWidth, this.h * this.mLockHeight), string.Empty, this.mLockStyle);
 		}
-		else if (GUI.Button(new Rect((float)this.w * 0.65f, (float)this.h * 0.65f, (float)this.w * this.mLevelWidth, (float)this.h * this.mLevelHeight), string.Empty, this.mLevel9Style))
+		else if (GUI.Button(new Rect(this.w * 0.65f, this.h * 0.65f, this.w * this.mLevelWidth, this.h * this.mLevelHeight), string.Empty, this.mLevel9Style))
 		{
 			if (!MainMenu.Is_sound_mute)
 			{
@@ -295,7 +295,7 @@ public class LevelsScript : MonoBehaviour
 	/// </summary>
 	public virtual void showLoading()
 	{
-		GUI.DrawTexture(new Rect((float)this.w * 0.3f, (float)this.h * 0.4f, (float)this.w * 0.5f, (float)this.h * 0.15f), this.LoadingTexture);
+		GUI.DrawTexture(new Rect(this.w * 0.3f, this.h * 0.4f, this.w * 0.5f, this.h * 0.15f), this.LoadingTexture);
 		Application.LoadLevel(this.level_loading);
 	}
 
@@ -304,9 +304,9 @@ public class LevelsScript : MonoBehaviour
 		// While loading, the menu is not drawn so no second button click is taken.
 		if (!this.isLoading)
 		{
-			GUI.Box(new Rect((float)0, (float)0, (float)this.w, (float)this.h), string.Empty, this.mLevelBgStyle);
+			GUI.Box(new Rect(0, 0, this.w, this.h), string.Empty, this.mLevelBgStyle);
 			this.LevelsWithLocks();
-			if (GUI.Button(new Rect((float)this.w * 0.15f, (float)this.h * 0.85f, (float)this.w * 0.24f, (float)this.h * 0.16f), string.Empty, this.mBackButtonStyle))
+			if (GUI.Button(new Rect(this.w * 0.15f, this.h * 0.85f, this.w * 0.24f, this.h * 0.16f), string.Empty, this.mBackButtonStyle))
 			{
 				if (!MainMenu.Is_sound_mute)
 				{

@@ -66,7 +66,7 @@ public class MainMenu : MonoBehaviour
 	public virtual void Start()
 	{
 		// Resets time scale in case the player arrives from a paused race.
-		Time.timeScale = (float)1;
+		Time.timeScale = 1f;
 		this.w = Screen.width;
 		this.h = Screen.height;
 		// Cleared on the first menu visit, so only the first Start loads the display ad.
@@ -89,21 +89,21 @@ public class MainMenu : MonoBehaviour
 		this.SoundOnTexture = Resources.Load<Texture>("sound-btn-normal");
 		this.SoundOffTexture = Resources.Load<Texture>("sound-btn-mute");
 		this.ExitDialogTexture = Resources.Load<Texture>("quit_dialougbox");
-		this.mYesButtonStyle.normal.background = (Texture2D)Resources.Load<Texture>("yes_btn_normal");
-		this.mYesButtonStyle.hover.background = (Texture2D)Resources.Load<Texture>("yes_btn_hover");
-		this.mNoButtonStyle.normal.background = (Texture2D)Resources.Load<Texture>("no_btn_normal");
-		this.mNoButtonStyle.hover.background = (Texture2D)Resources.Load<Texture>("no_btn_hover");
+		this.mYesButtonStyle.normal.background = Resources.Load<Texture2D>("yes_btn_normal");
+		this.mYesButtonStyle.hover.background = Resources.Load<Texture2D>("yes_btn_hover");
+		this.mNoButtonStyle.normal.background = Resources.Load<Texture2D>("no_btn_normal");
+		this.mNoButtonStyle.hover.background = Resources.Load<Texture2D>("no_btn_hover");
 		// Layout is fixed from the screen size at Start, in fractions of width and height.
-		this.PlayRect = new Rect((float)this.w * 0.05f, (float)this.h * 0.1f, (float)this.w * 0.23f, (float)this.h * 0.15f);
-		this.VehicleRect = new Rect((float)this.w * 0.05f, (float)this.h * 0.27f, (float)this.w * 0.23f, (float)this.h * 0.15f);
-		this.MoreGamesRect = new Rect((float)this.w * 0.05f, (float)this.h * 0.57f, (float)this.w * 0.23f, (float)this.h * 0.15f);
-		this.ShareRect = new Rect((float)this.w * 0.05f, (float)this.h * 0.42f, (float)this.w * 0.23f, (float)this.h * 0.15f);
-		this.SoundRect = new Rect((float)this.w * 0.75f, (float)this.h * 0.86f, (float)this.w * 0.17f, (float)this.h * 0.13f);
-		this.ExitDialogRect = new Rect((float)this.w * 0.2f, (float)this.h * 0.15f, (float)this.w * 0.6f, (float)this.h * 0.7f);
-		this.YesButtonRect = new Rect((float)this.w * 0.53f, (float)this.h * 0.6f, (float)this.w * 0.15f, (float)this.h * 0.13f);
-		this.NoButtonRect = new Rect((float)this.w * 0.33f, (float)this.h * 0.6f, (float)this.w * 0.15f, (float)this.h * 0.13f);
+		this.PlayRect = new Rect(this.w * 0.05f, this.h * 0.1f, this.w * 0.23f, this.h * 0.15f);
+		this.VehicleRect = new Rect(this.w * 0.05f, this.h * 0.27f, this.w * 0.23f, this.h * 0.15f);
+		this.MoreGamesRect = new Rect(this.w * 0.05f, this.h * 0.57f, this.w * 0.23f, this.h * 0.15f);
+		this.ShareRect = new Rect(this.w * 0.05f, this.h * 0.42f, this.w * 0.23f, this.h * 0.15f);
+		this.SoundRect = new Rect(this.w * 0.75f, this.h * 0.86f, this.w * 0.17f, this.h * 0.13f);
+		this.ExitDialogRect = new Rect(this.w * 0.2f, this.h * 0.15f, this.w * 0.6f, this.h * 0.7f);
+		this.YesButtonRect = new Rect(this.w * 0.53f, this.h * 0.6f, this.w * 0.15f, this.h * 0.13f);
+		this.NoButtonRect = new Rect(this.w * 0.33f, this.h * 0.6f, this.w * 0.15f, this.h * 0.13f);
 		this.mAudioClip = Resources.Load("menu_click") as AudioClip;
-		this.mAudioSource = (AudioSource)((Component)this.transform).GetComponent<AudioSource>();
+		this.mAudioSource = this.transform.GetComponent<AudioSource>();
 		this.mAudioSource.clip = this.mAudioClip;
 	}
 

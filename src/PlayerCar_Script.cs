@@ -170,8 +170,8 @@ public class PlayerCar_Script : MonoBehaviour
     CurrentView = CameraViews.Normal;
     // Normal and hover backgrounds are assigned crosswise on purpose of the shown code; keep the
     // swap if the button look must stay the same.
-    CameraStyle.normal.background = (Resources.Load<Texture2D>("camera-hover") as Texture2D);
-    CameraStyle.hover.background = (Resources.Load<Texture2D>("camera-normal") as Texture2D);
+    CameraStyle.normal.background = Resources.Load<Texture2D>("camera-hover");
+    CameraStyle.hover.background = Resources.Load<Texture2D>("camera-normal");
 
     //texture loading
     PauseDialogTexture = Resources.Load<Texture2D>("paused_dialougbox");
@@ -186,27 +186,27 @@ public class PlayerCar_Script : MonoBehaviour
     ReverseToggleBtn = Resources.Load<Texture2D>("reverse");
 
     //GUIStyle initializing
-    PauseStyle.normal.background = (Resources.Load<Texture2D>("pause-btn-normal") as Texture2D);
-    PauseStyle.hover.background = (Resources.Load<Texture2D>("pause-btn-hover") as Texture2D);
-    ResumeStyle.normal.background = (Resources.Load<Texture2D>("resume-btn-normal") as Texture2D);
-    ResumeStyle.hover.background = (Resources.Load<Texture2D>("resume-btn-hover") as Texture2D);
-    RestartStyle.normal.background = (Resources.Load<Texture2D>("restart-btn-normal") as Texture2D);
-    RestartStyle.hover.background = (Resources.Load<Texture2D>("restart-btn-hover") as Texture2D);
-    LevelsStyle.normal.background = (Resources.Load<Texture2D>("menu-btn-normal") as Texture2D);
-    LevelsStyle.hover.background = (Resources.Load<Texture2D>("menu-btn-hover") as Texture2D);
-    MainMenuStyle.normal.background = (Resources.Load<Texture2D>("menu-btn-normal") as Texture2D);
-    MainMenuStyle.hover.background = (Resources.Load<Texture2D>("menu-btn-hover") as Texture2D);
-    Vehicles_Style.normal.background = (Resources.Load<Texture2D>("vehicle-btn-normal") as Texture2D);
-    Vehicles_Style.hover.background = (Resources.Load<Texture2D>("vehicle-btn-hover") as Texture2D);
-    NextStyle.normal.background = (Resources.Load<Texture2D>("next_btn_hover") as Texture2D);
-    NextStyle.hover.background = (Resources.Load<Texture2D>("next_btn_hover") as Texture2D);
+    PauseStyle.normal.background = Resources.Load<Texture2D>("pause-btn-normal");
+    PauseStyle.hover.background = Resources.Load<Texture2D>("pause-btn-hover");
+    ResumeStyle.normal.background = Resources.Load<Texture2D>("resume-btn-normal");
+    ResumeStyle.hover.background = Resources.Load<Texture2D>("resume-btn-hover");
+    RestartStyle.normal.background = Resources.Load<Texture2D>("restart-btn-normal");
+    RestartStyle.hover.background = Resources.Load<Texture2D>("restart-btn-hover");
+    LevelsStyle.normal.background = Resources.Load<Texture2D>("menu-btn-normal");
+    LevelsStyle.hover.background = Resources.Load<Texture2D>("menu-btn-hover");
+    MainMenuStyle.normal.background = Resources.Load<Texture2D>("menu-btn-normal");
+    MainMenuStyle.hover.background = Resources.Load<Texture2D>("menu-btn-hover");
+    Vehicles_Style.normal.background = Resources.Load<Texture2D>("vehicle-btn-normal");
+    Vehicles_Style.hover.background = Resources.Load<Texture2D>("vehicle-btn-hover");
+    NextStyle.normal.background = Resources.Load<Texture2D>("next_btn_hover");
+    NextStyle.hover.background = Resources.Load<Texture2D>("next_btn_hover");
 
     //GUIRectangles
     btnForwardRect = new Rect(w * 0.81f, h * 0.71f, w * 0.14f, h * 0.26f);
     PauseDialogRect = new Rect(w * 0.15f, h * 0.12f, w * 0.7f, h * 0.8f);
     LevelFailedDialogRect = new Rect(w * 0.15f, h * 0.12f, w * 0.7f, h * 0.8f);
-    CameraRect = new Rect((float)w * 0.88f, (float)h * 0.02f, (float)w * 0.1f, (float)h * 0.1f);
-    PauseRect = new Rect((float)w * 0.02f, (float)h * 0.02f, (float)w * 0.14f, (float)h * 0.1f);
+    CameraRect = new Rect(w * 0.88f, h * 0.02f, w * 0.1f, h * 0.1f);
+    PauseRect = new Rect(w * 0.02f, h * 0.02f, w * 0.14f, h * 0.1f);
     ResumeRect = new Rect(w * 0.38f, h * 0.395f, w * 0.24f, h * 0.16f);
     RestartRect = new Rect(w * 0.38f, h * 0.53f, w * 0.24f, h * 0.16f);
     MainMenuRect = new Rect(w * 0.38f, h * 0.67f, w * 0.24f, h * 0.16f);
@@ -456,14 +456,14 @@ public class PlayerCar_Script : MonoBehaviour
   {
     // Seconds left, truncated; e.g. 125.7 gives 2 minutes and "05" seconds.
     int total = (int)(timer - Time.time);
-    float minutes = Mathf.Floor((int)(total / 60));
-    int seconds = Mathf.RoundToInt((int)total % 60);
+    float minutes = Mathf.Floor(total / 60);
+    int seconds = total % 60;
 
     // make time string nicely formatted
     // works with any maximum time
     if (seconds < 10)
     {
-      GUI.Box(new Rect(w * 0.01f, h * 0.1f, w * 0.14f, h * 0.1f), minutes + ":" + "0" + Mathf.RoundToInt((int)seconds).ToString(), mParkTimerStyle);
+      GUI.Box(new Rect(w * 0.01f, h * 0.1f, w * 0.14f, h * 0.1f), minutes + ":" + "0" + seconds, mParkTimerStyle);
     }
     else
     {
@@ -486,7 +486,7 @@ public class PlayerCar_Script : MonoBehaviour
     // addition to either.
     if (IsCrashed || IsPaused || IS_Level_Completed)
     {
-      ((tuchsteering)(transform.GetComponent(typeof(tuchsteering)) as tuchsteering)).enabled = false;
+      transform.GetComponent<tuchsteering>().enabled = false;
       if (IsPaused)
       {
         if (addshow == a)
@@ -518,7 +518,7 @@ public class PlayerCar_Script : MonoBehaviour
     }
     else
     {
-      ((tuchsteering)(transform.GetComponent(typeof(tuchsteering)) as tuchsteering)).enabled = true;
+      transform.GetComponent<tuchsteering>().enabled = true;
 
       ParkTimer();
 
@@ -579,12 +579,12 @@ public class PlayerCar_Script : MonoBehaviour
   public virtual void showCrashDialog()
   {
     GUI.DrawTexture(LevelFailedDialogRect, LevelFailedDialogTexture);
-    if (GUI.Button(new Rect((float)w * 0.38f, (float)h * 0.395f, (float)w * 0.24f, (float)h * 0.16f), "", RestartStyle))
+    if (GUI.Button(new Rect(w * 0.38f, h * 0.395f, w * 0.24f, h * 0.16f), "", RestartStyle))
     {
       IsCrashed = false;
       Application.LoadLevel(Application.loadedLevelName);
     }
-    if (GUI.Button(new Rect((float)w * 0.38f, (float)h * 0.53f, (float)w * 0.24f, (float)h * 0.16f), "", Vehicles_Style))
+    if (GUI.Button(new Rect(w * 0.38f, h * 0.53f, w * 0.24f, h * 0.16f), "", Vehicles_Style))
     {
       IsCrashed = false;
       Application.LoadLevel("vehicles");
@@ -661,7 +661,7 @@ public class PlayerCar_Script : MonoBehaviour
     else if (CurrentView == CameraViews.FrontView)
     {
       CurrentView = CameraViews.Normal;
-      ((SmoothFollow)(transform.FindChild("Main Camera").GetComponent(typeof(SmoothFollow)) as SmoothFollow)).enabled = true;
+      transform.FindChild("Main Camera").GetComponent<SmoothFollow>().enabled = true;
     }
   }
 
@@ -715,7 +715,7 @@ public class PlayerCar_Script : MonoBehaviour
   // Touch Trackers
   public virtual TouchTracker BeginTracking(Touch touch)
   {
-    TouchTracker tracker = new TouchTracker(touch, (PlayerCar_Script)(transform.GetComponent(typeof(PlayerCar_Script)) as PlayerCar_Script));
+    TouchTracker tracker = new TouchTracker(touch, transform.GetComponent<PlayerCar_Script>());
     trackers.Add(tracker);
     trackerLookup[touch.fingerId] = tracker;
     return tracker;

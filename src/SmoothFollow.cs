@@ -35,7 +35,7 @@ public class SmoothFollow : MonoBehaviour
       if (vehicle_index == index)
       {
         mVehicles[index].gameObject.SetActive(true);
-        ((PlayerCar_Script)(mVehicles[index].gameObject.transform.GetComponent(typeof(PlayerCar_Script)) as PlayerCar_Script)).enabled = true;
+        mVehicles[index].GetComponent<PlayerCar_Script>().enabled = true;
         target = mVehicles[index];
       }
       else
@@ -48,20 +48,20 @@ public class SmoothFollow : MonoBehaviour
   public virtual void LateUpdate()
   {
     // With no target the camera stays where it is.
-    if (!((bool)target))
+    if (!target)
       return;
     //rotational angle of x axis
-    wantedRotationAngle = ((int)((target.eulerAngles).y));
+    wantedRotationAngle = (int)target.eulerAngles.y;
     wantedHeight = (int)(target.position.y + height);
 
-    currentRotationAngle = ((transform.eulerAngles).y);
-    currentHeight = ((transform.position).y);
+    currentRotationAngle = transform.eulerAngles.y;
+    currentHeight = transform.position.y;
 
     // Damp the rotation around the y-axis
-    currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, (float)wantedRotationAngle, rotationDamping * Time.deltaTime);
+    currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 
     // Damp the height
-    currentHeight = Mathf.Lerp(currentHeight, (float)wantedHeight, heightDamping * Time.deltaTime);
+    currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
     // Set the rotation and position of the camera
     Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
     //set to zero position

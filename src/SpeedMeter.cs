@@ -69,32 +69,32 @@ public class SpeedMeter : MonoBehaviour
 	public virtual void Start()
 	{
 		// Shared width of the full life bar; set before the rects below read it.
-		GameConstants.LifeBarWidth = 0.11f * (float)Screen.width;
+		GameConstants.LifeBarWidth = 0.11f * Screen.width;
 		this.at = (Texture2D)Resources.Load("SpeedMeter");
 		this.Needle = (Texture2D)Resources.Load("Needle");
 		this.LifeBarBg = (Texture2D)Resources.Load("LifeBarBg");
 		this.LifeBar = (Texture2D)Resources.Load("LifeBar");
 		this.PauseButton = (Texture2D)Resources.Load("PauseButton");
-		this.ScorePosRect = new Rect(0.03f * (float)Screen.width, 0.03f * (float)Screen.height, 0.09f * (float)Screen.width, 0.03f * (float)Screen.width);
-		this.SpeedMeterPosRect = new Rect(0.7f * (float)Screen.width, 0.03f * (float)Screen.height, 0.192f * (float)Screen.width, 0.189f * (float)Screen.width);
+		this.ScorePosRect = new Rect(0.03f * Screen.width, 0.03f * Screen.height, 0.09f * Screen.width, 0.03f * Screen.width);
+		this.SpeedMeterPosRect = new Rect(0.7f * Screen.width, 0.03f * Screen.height, 0.192f * Screen.width, 0.189f * Screen.width);
 		// The needle pivots at the speedometer centre, so it starts at the dial's horizontal
 		// middle and is half the dial's height.
-		this.NeedlePosRect = new Rect(this.SpeedMeterPosRect.x + this.SpeedMeterPosRect.width / (float)2, this.SpeedMeterPosRect.y, 0.015f * (float)Screen.width, this.SpeedMeterPosRect.height / (float)2);
+		this.NeedlePosRect = new Rect(this.SpeedMeterPosRect.x + this.SpeedMeterPosRect.width / 2, this.SpeedMeterPosRect.y, 0.015f * Screen.width, this.SpeedMeterPosRect.height / 2);
 		// The life bar sits to the right of the score label and takes its width from the shared
 		// value.
-		this.LifeBarBgPosRect = new Rect(this.ScorePosRect.x + 1.6f * this.ScorePosRect.width, 0.8f * this.ScorePosRect.height, GameConstants.LifeBarWidth, 0.03f * (float)Screen.height);
+		this.LifeBarBgPosRect = new Rect(this.ScorePosRect.x + 1.6f * this.ScorePosRect.width, 0.8f * this.ScorePosRect.height, GameConstants.LifeBarWidth, 0.03f * Screen.height);
 		this.LifeBarPosRect = new Rect(this.LifeBarBgPosRect.x, this.LifeBarBgPosRect.y, this.LifeBarBgPosRect.width, this.LifeBarBgPosRect.height);
-		this.PauseButtonPosRect = new Rect(this.ScorePosRect.x, this.ScorePosRect.y + 1.3f * this.ScorePosRect.height, 0.08f * (float)Screen.width, 0.08f * (float)Screen.width);
+		this.PauseButtonPosRect = new Rect(this.ScorePosRect.x, this.ScorePosRect.y + 1.3f * this.ScorePosRect.height, 0.08f * Screen.width, 0.08f * Screen.width);
 		this.PauseMenuBgStyle.normal.background = (Texture2D)Resources.Load("PauseMenuBg");
 		this.ResumeStyle.normal.background = (Texture2D)Resources.Load("ResumeButton");
 		this.RestartStyle.normal.background = (Texture2D)Resources.Load("RestartButton");
 		this.MainMenuStyle.normal.background = (Texture2D)Resources.Load("MainMenuButton");
-		this.PauseMenuRect = new Rect((float)0, (float)0, 0.4f * (float)Screen.width, 0.6f * (float)Screen.height);
-		this.groupRect = new Rect((float)0, (float)0, 0.7f * (float)Screen.width, 0.7f * (float)Screen.height);
+		this.PauseMenuRect = new Rect(0, 0, 0.4f * Screen.width, 0.6f * Screen.height);
+		this.groupRect = new Rect(0, 0, 0.7f * Screen.width, 0.7f * Screen.height);
 		// The pause buttons stand one under another from the menu origin.
-		this.ResumeButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y, (float)70, (float)40);
-		this.RestartButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y + (float)50, (float)70, (float)40);
-		this.MainMenuButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y + (float)100, (float)70, (float)40);
+		this.ResumeButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y, 70, 40);
+		this.RestartButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y + 50, 70, 40);
+		this.MainMenuButtonPosRect = new Rect(this.PauseMenuRect.x, this.PauseMenuRect.y + 100, 70, 40);
 	}
 
 	public virtual void OnGUI()
@@ -116,13 +116,13 @@ public class SpeedMeter : MonoBehaviour
 		else
 		{
 			// At game over the bar is drawn with zero width, i.e. empty.
-			this.LifeBarPosRect.width = (float)0;
+			this.LifeBarPosRect.width = 0f;
 		}
 		GUI.DrawTexture(this.LifeBarPosRect, this.LifeBar, ScaleMode.StretchToFill);
 		if (GUI.Button(this.PauseButtonPosRect, string.Empty, "PauseButton"))
 		{
 			// A time scale of 0 freezes physics and Time.deltaTime while paused.
-			Time.timeScale = (float)0;
+			Time.timeScale = 0f;
 			this.isPause = true;
 		}
 		// The needle angle is -144 degrees at speed 0, plus 1.25 degrees per speed unit; speed
@@ -142,12 +142,12 @@ public class SpeedMeter : MonoBehaviour
 		if (GUI.Button(this.ResumeButtonPosRect, string.Empty, this.ResumeStyle))
 		{
 			this.isPause = false;
-			Time.timeScale = (float)1;
+			Time.timeScale = 1f;
 		}
 		if (GUI.Button(this.RestartButtonPosRect, string.Empty, this.RestartStyle))
 		{
 			// Nothing in the endless scene resets the time scale, so the restart would stay frozen.
-			Time.timeScale = (float)1;
+			Time.timeScale = 1f;
 			Application.LoadLevel(Application.loadedLevelName);
 		}
 		if (GUI.Button(this.MainMenuButtonPosRect, string.Empty, this.MainMenuStyle))

@@ -28,7 +28,7 @@ public class TouchTracker
 	public TouchTracker(Touch firstTouch, PlayerCar_Script script)
 	{
 		//audio
-		mAudioSource = (AudioSource) GameObject.Find ("Main Camera").transform.GetComponent(typeof(AudioSource));
+		mAudioSource = GameObject.Find ("Main Camera").transform.GetComponent<AudioSource> ();
 		// The camera's AudioSource is set up to loop the reverse clip.
 		mRevurseAudioClip = Resources.Load ("revurse") as AudioClip;
 		mAudioSource.volume=1;

@@ -29,10 +29,10 @@ public class WheelAlignment_Script : MonoBehaviour
 			// With no ground in reach the wheel hangs at full suspension extension.
 			this.transform.position = vector3 - (this.CorrespondingCollider.transform.up * this.CorrespondingCollider.suspensionDistance);
 		}
-		this.transform.rotation = this.CorrespondingCollider.transform.rotation * Quaternion.Euler(this.RotationValue, this.CorrespondingCollider.steerAngle, (float)0);
+		this.transform.rotation = this.CorrespondingCollider.transform.rotation * Quaternion.Euler(this.RotationValue, this.CorrespondingCollider.steerAngle, 0f);
 		// rpm times 6 gives degrees per second (360 per turn / 60 s), e.g. 100 rpm turns 600
 		// degrees per second.
-		this.RotationValue += this.CorrespondingCollider.rpm * (float)6 * Time.deltaTime;
+		this.RotationValue += this.CorrespondingCollider.rpm * 6f * Time.deltaTime;
 		WheelHit wheelHit = new WheelHit();
 		this.CorrespondingCollider.GetGroundHit(out wheelHit);
 		// A slip mark is spawned only when sideways slip exceeds 2 and a prefab is assigned; a new

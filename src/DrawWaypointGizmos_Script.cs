@@ -13,10 +13,9 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 		// The result includes this object's own Transform, so its position gets a sphere too.
 		Component[] componentsInChildren = this.gameObject.GetComponentsInChildren(typeof(Transform));
 		int num = 0;
-		Component[] components = componentsInChildren;
-		while (num < components.Length)
+		while (num < componentsInChildren.Length)
 		{
-			Gizmos.DrawSphere(((Transform)components[num]).position, 1f);
+			Gizmos.DrawSphere(((Transform)componentsInChildren[num]).position, 1f);
 			num++;
 		}
 	}

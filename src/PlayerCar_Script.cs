@@ -238,24 +238,21 @@ public class PlayerCar_Script : MonoBehaviour
     {
       bulldozerCenterY = -0.5f;
       CoM = rigidbody.centerOfMass;
-      float assignedY;
-      CoM.y = assignedY = bulldozerCenterY;
+      CoM.y = bulldozerCenterY;
       rigidbody.centerOfMass = CoM;
     }
     else if (transform.gameObject.name.Equals("DosserTruck"))
     {
       truckCenterY = -3.5f;
       CoM_B = rigidbody.centerOfMass;
-      float assignedY;
-      CoM_B.y = assignedY = truckCenterY;
+      CoM_B.y = truckCenterY;
       rigidbody.centerOfMass = CoM_B;
     }
     else
     {
       defaultCenterY = -0.5f;
       CoM_C = rigidbody.centerOfMass;
-      float assignedY;
-      CoM_C.y = assignedY = defaultCenterY;
+      CoM_C.y = defaultCenterY;
       rigidbody.centerOfMass = CoM_C;
     }
 
@@ -356,7 +353,6 @@ public class PlayerCar_Script : MonoBehaviour
     FrontRightWheel.steerAngle = 10 * xAxis;
 
     //Using touches
-    int touchCount = Input.touchCount;
     foreach (TouchTracker tracker in trackers)
     {
       tracker.Clean();
@@ -481,7 +477,6 @@ public class PlayerCar_Script : MonoBehaviour
   //Main view gui updates
   public virtual void OnGUI()
   {
-    bool a = true;
     // Steering is disabled while any dialog is up. Pause wins over crash; completion is drawn in
     // addition to either.
     if (IsCrashed || IsPaused || IS_Level_Completed)
@@ -489,7 +484,7 @@ public class PlayerCar_Script : MonoBehaviour
       transform.GetComponent<tuchsteering>().enabled = false;
       if (IsPaused)
       {
-        if (addshow == a)
+        if (addshow)
         {
           HZInterstitialAd.show(string.Empty);
           addshow = false;
@@ -498,7 +493,7 @@ public class PlayerCar_Script : MonoBehaviour
       }
       else if (IsCrashed)
       {
-        if (addshow == a)
+        if (addshow)
         {
           HZInterstitialAd.show(string.Empty);
           addshow = false;
@@ -508,7 +503,7 @@ public class PlayerCar_Script : MonoBehaviour
       //Level completed
       if (IS_Level_Completed)
       {
-        if (addshow == a)
+        if (addshow)
         {
           Advertisement.Show(string.Empty, null);
           addshow = false;

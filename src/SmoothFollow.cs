@@ -68,10 +68,8 @@ public class SmoothFollow : MonoBehaviour
     transform.position = target.position;
     //set distance from target
     transform.position = transform.position - ((currentRotation * Vector3.forward) * distance);
-    float y = currentHeight;
     Vector3 v = transform.position;
-    float newY;
-    v.y = (float)(newY = y);
+    v.y = currentHeight;
     transform.position = v;
     transform.LookAt(target);
   }

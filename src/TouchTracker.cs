@@ -45,8 +45,6 @@ public class TouchTracker
 
 	public virtual void Begin(Touch touch)
 	{
-		bool boolean = true;
-
 		// GUI rects use a top-left origin, so y is flipped from touch space.
 		Vector2 v = new Vector2(touch.position.x, Screen.height - touch.position.y );
 
@@ -57,9 +55,9 @@ public class TouchTracker
 			player.ForwardButtonPressed = true;
 			// When isParkingGear is true the button drives forward. When it is false the same
 			// button reverses.
-			if(PlayerCar_Script.isParkingGear== boolean && player.ForwardButtonPressed == boolean)
+			if(PlayerCar_Script.isParkingGear && player.ForwardButtonPressed)
 				moveForward = true;
-			else if(!PlayerCar_Script.isParkingGear && player.ForwardButtonPressed == boolean)
+			else if(!PlayerCar_Script.isParkingGear && player.ForwardButtonPressed)
 				moveBackward = true;
 
 
@@ -90,7 +88,6 @@ public class TouchTracker
 
 	public virtual void Update(Touch touch)
 	{
-		bool boolean = true;
 		this.touch = touch;
 		Vector2 v = new Vector2(touch.position.x, Screen.height - touch.position.y );
 
@@ -103,7 +100,7 @@ public class TouchTracker
 		if(moveForward)
 		{
 			// A held press follows gear toggles, swapping between forward and reverse.
-			if(PlayerCar_Script.isParkingGear== boolean)
+			if(PlayerCar_Script.isParkingGear)
 			{
 			
 				PlayerCar_Script.simplevaue = 1;
@@ -131,10 +128,8 @@ public class TouchTracker
 			}
 		}
 		//brake button control
-		if(brake== boolean)
+		if(brake)
 		{
-			PlayerCar_Script.brakevaue = 100;
-
 			PlayerCar_Script.brakevaue = 100;
 		}
 	}
@@ -169,7 +164,6 @@ public class TouchTracker
 		{
 			brake = false;
 			PlayerCar_Script.BrakeButtonPressed = false; 
-			PlayerCar_Script.brakevaue = 0;
 			PlayerCar_Script.brakevaue = 0;
 		}
 	}

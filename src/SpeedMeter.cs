@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class SpeedMeter : MonoBehaviour
 {
-	public Texture2D at;
+	public Texture2D SpeedMeterTexture;
 
 	public Texture2D Needle;
 
@@ -70,7 +70,7 @@ public class SpeedMeter : MonoBehaviour
 	{
 		// Shared width of the full life bar; set before the rects below read it.
 		GameConstants.LifeBarWidth = 0.11f * Screen.width;
-		this.at = (Texture2D)Resources.Load("SpeedMeter");
+		this.SpeedMeterTexture = (Texture2D)Resources.Load("SpeedMeter");
 		this.Needle = (Texture2D)Resources.Load("Needle");
 		this.LifeBarBg = (Texture2D)Resources.Load("LifeBarBg");
 		this.LifeBar = (Texture2D)Resources.Load("LifeBar");
@@ -101,7 +101,7 @@ public class SpeedMeter : MonoBehaviour
 	{
 		// The score shown is the distance covered.
 		GUI.Label(this.ScorePosRect, "Score: " + GameConstants.DistanceCovered);
-		GUI.DrawTexture(this.SpeedMeterPosRect, this.at);
+		GUI.DrawTexture(this.SpeedMeterPosRect, this.SpeedMeterTexture);
 		GUI.DrawTexture(this.LifeBarBgPosRect, this.LifeBarBg);
 		GUI.DrawTexture(this.PauseButtonPosRect, this.PauseButton);
 		// The pause overlay is drawn before the life bar and needle, so those are painted over it.

@@ -128,14 +128,14 @@ public class PlayerCar_Script : MonoBehaviour
   public Texture BrakeButtonNormalText;
   public Texture BrakeButtonActiveText;
   [HideInInspector]
-  public static float simplevaue = 0f;
+  public static float throttle = 0f;
   /// <summary>
   /// Gates interstitials so each dialog shows at most one ad; cleared when an ad is shown, set
   /// again only by Resume.
   /// </summary>
   public bool addshow = true;
   [HideInInspector]
-  public static float brakevaue = 0f;
+  public static float brakeTorque = 0f;
   private bool doWindow0;
 
   /// <summary>
@@ -341,12 +341,12 @@ public class PlayerCar_Script : MonoBehaviour
 
     // Torque is divided by the gear ratio, so a higher ratio gives less pull; a ratio of 0 would
     // make it infinite.
-    FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * simplevaue;
-    FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * simplevaue;
+    FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * throttle;
+    FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * throttle;
 
     // Check braking status.
-    FrontLeftWheel.brakeTorque = brakevaue;
-    FrontRightWheel.brakeTorque = brakevaue;
+    FrontLeftWheel.brakeTorque = brakeTorque;
+    FrontRightWheel.brakeTorque = brakeTorque;
 
     // Steering is ten times xAxis, e.g. xAxis 3 gives a 30 degree wheel angle.
     FrontLeftWheel.steerAngle = 10 * xAxis;

@@ -103,7 +103,7 @@ public class TouchTracker
 			if(PlayerCar_Script.isParkingGear)
 			{
 			
-				PlayerCar_Script.simplevaue = 1;
+				PlayerCar_Script.throttle = 1;
 			}else{
 				moveForward=false;
 				moveBackward = true;
@@ -116,7 +116,7 @@ public class TouchTracker
 			if(!PlayerCar_Script.isParkingGear)
 			{
 
-				PlayerCar_Script.simplevaue = -1;
+				PlayerCar_Script.throttle = -1;
 				if(!MainMenu.Is_sound_mute && !mAudioSource.isPlaying)
 				mAudioSource.Play();
 			}else{
@@ -130,7 +130,7 @@ public class TouchTracker
 		//brake button control
 		if(brake)
 		{
-			PlayerCar_Script.brakevaue = 100;
+			PlayerCar_Script.brakeTorque = 100;
 		}
 	}
 
@@ -148,7 +148,7 @@ public class TouchTracker
 		{
 			moveForward = false;
 			player.ForwardButtonPressed = false;
-			PlayerCar_Script.simplevaue = 0;
+			PlayerCar_Script.throttle = 0;
 		}
 		if(moveBackward)
 		{
@@ -156,7 +156,7 @@ public class TouchTracker
 			moveBackward = false;
 			
 			player.ForwardButtonPressed = false;
-			PlayerCar_Script.simplevaue = 0;
+			PlayerCar_Script.throttle = 0;
 			if(!MainMenu.Is_sound_mute)
 			mAudioSource.Stop();
 		}
@@ -164,7 +164,7 @@ public class TouchTracker
 		{
 			brake = false;
 			PlayerCar_Script.BrakeButtonPressed = false; 
-			PlayerCar_Script.brakevaue = 0;
+			PlayerCar_Script.brakeTorque = 0;
 		}
 	}
 	

@@ -17,8 +17,8 @@ public abstract class GameTest
 		MainMenu.isMenuAds = false;
 		PlayerCar_Script.isParkingGear = true;
 		PlayerCar_Script.BrakeButtonPressed = false;
-		PlayerCar_Script.simplevaue = 0f;
-		PlayerCar_Script.brakevaue = 0f;
+		PlayerCar_Script.throttle = 0f;
+		PlayerCar_Script.brakeTorque = 0f;
 		PlayerCar_Script.xAxis = 0f;
 		Vehicle_Selection.vehicle_index = 0;
 		SmoothFollow.vehicle_index = 0;
